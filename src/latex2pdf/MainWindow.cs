@@ -1,0 +1,576 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+using Aspose.TeX;
+using Aspose.Pdf;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+
+
+namespace TexConverter
+{
+    public partial class MainWindow : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Function converts the selected TeX file into the chosen output format
+        /// </summary>
+        /// <param name="num">num</param>
+        /// <param name="iSavingType">iSavingType</param>
+        /// <param name="folderPath">folder path</param>
+        /// <param name="strTreePath">tree path</param>
+        public void ReadFolderStructure(int num, int iSavingType, string folderPath, string strTreePath) // iSavingType 0 means pdf, 1 means doc, 2 means docx, 3 means excel, 4 means html, 5 means jpeg, 6 means bmp, 7 means png, 8 means tiff
+        {
+
+            try
+            {
+                c2d6d95dd179e51e082e17c7595a92776(num + 1, -1);
+
+                string strFileName = string.Empty; // selected single or group files name
+                try
+                {
+                    int iIndex;
+                    if ((iIndex = strTreePath.LastIndexOf('\\')) != -1)
+                    {
+                        strFileName = strTreePath.Substring(iIndex + 1); // selected single or group files name
+                    }
+
+                    if ((iIndex = strFileName.LastIndexOf('.')) != -1)
+                    {
+                        strFileName = strFileName.Substring(0, iIndex); // selected single or group files name
+                    }
+                }
+                catch
+                {
+
+                }
+
+                switch (iSavingType)
+                {
+                    case 0:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
+                                    texOptions).Run();
+                                if (!System.IO.File.Exists(strExtractFullPath))
+                                {
+                                    Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
+                                    // Save the file to disk
+                                    doc.Save(strExtractFullPath);
+                                }
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    manipulatePdf(strExtractFullPath, strOutPutFile);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                            }
+                            catch
+                            {
+                            }
+
+                                                               
+                            break;
+                        }
+                    case 1:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
+                                    texOptions).Run();
+                                if (!System.IO.File.Exists(strExtractFullPath))
+                                {
+                                    Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
+                                    // Save the file to disk
+                                    doc.Save(strExtractFullPath);
+                                }
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    manipulatePdf(strExtractFullPath, strOutPutFile);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                                DocSaveOptions saveOptions;
+
+                                saveOptions = new DocSaveOptions();
+                                saveOptions.Format = DocSaveOptions.DocFormat.Doc;
+
+                                Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
+
+                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.doc";
+
+                                pdfDocument.Save(outputFile, saveOptions);
+
+                                System.IO.File.Delete(strExtractFullPath);
+                            }
+                            catch
+                            {
+                            }
+
+                            break;
+                        }
+                    case 2:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
+                                    texOptions).Run();
+                                if (!System.IO.File.Exists(strExtractFullPath))
+                                {
+                                    Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
+                                    // Save the file to disk
+                                    doc.Save(strExtractFullPath);
+                                }
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    manipulatePdf(strExtractFullPath, strOutPutFile);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                                DocSaveOptions saveOptions;
+
+                                saveOptions = new DocSaveOptions();
+                                saveOptions.Format = DocSaveOptions.DocFormat.DocX;
+
+                                Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
+
+                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.docx";
+
+                                pdfDocument.Save(outputFile, saveOptions);
+
+                                System.IO.File.Delete(strExtractFullPath);
+                            }
+                            catch
+                            {
+                            }
+
+                            break;
+                        }
+                    case 3:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
+                                    texOptions).Run();
+                                if (!System.IO.File.Exists(strExtractFullPath))
+                                {
+                                    Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
+                                    // Save the file to disk
+                                    doc.Save(strExtractFullPath);
+                                }
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    manipulatePdf(strExtractFullPath, strOutPutFile);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                                Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
+
+                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.html";
+
+                                pdfDocument.Save(outputFile, Aspose.Pdf.SaveFormat.Excel);
+
+                                System.IO.File.Delete(strExtractFullPath);
+                            }
+                            catch
+                            {
+                            }
+
+                            break;
+                        }
+                    case 4:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
+                                    texOptions).Run();
+                                if (!System.IO.File.Exists(strExtractFullPath))
+                                {
+                                    Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
+                                    // Save the file to disk
+                                    doc.Save(strExtractFullPath);
+                                }
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    manipulatePdf(strExtractFullPath, strOutPutFile);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                                Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
+
+                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.xml";
+
+                                pdfDocument.Save(outputFile, Aspose.Pdf.SaveFormat.Html);
+
+                                System.IO.File.Delete(strExtractFullPath);
+                            }
+                            catch
+                            {
+                            }
+
+                            break;
+                        }
+                    case 5:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.jpg";
+
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.JpegSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
+                                    texOptions).Run();
+
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.jpg";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 0);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                            }
+                            catch
+                            {
+                            }
+
+
+                            break;
+                        }
+                    case 6:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.bmp";
+
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.BmpSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
+                                    texOptions).Run();
+
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.bmp";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 1);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                            }
+                            catch
+                            {
+                            }
+
+                            break;
+                        }
+                    case 7:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.png";
+
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.PngSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
+                                    texOptions).Run();
+
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.png";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 2);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+
+                            }
+                            catch
+                            {
+                            }
+
+                            break;
+                        }
+                    case 8:
+                        {
+                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.tiff";
+
+                            try
+                            {
+                                Aspose.TeX.TeXJobResult res;
+                                TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
+                                texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
+                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
+                                texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.TiffSaveOptions();
+                                res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
+                                    texOptions).Run();
+
+                                if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
+                                {
+                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.tiff";
+                                    if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
+                                    AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 3);
+                                    if (System.IO.File.Exists(strOutPutFile))
+                                    {
+                                        System.IO.File.Delete(strExtractFullPath);
+                                        System.IO.File.Copy(strOutPutFile, strExtractFullPath, true);
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+                            break;
+                        }
+
+                    default:
+                        break;
+                }
+             }
+            catch (System.Exception e) //exceptions.
+            {
+              
+            }
+            catch
+            { }
+
+        }
+        //End of ReadFolderStructure function
+
+        /// <summary>
+        /// Function allows to manipulate pdf 
+        /// </summary>
+        /// <param name="src">source directory path of file</param>
+        /// <param name="dest">destination directory path of file</param>
+        public void manipulatePdf(String src, String dest)
+        {
+            try
+            {
+                PdfReader reader = new PdfReader(src);
+                int n = reader.NumberOfPages;
+                if (c44226aa5355eedfb054fb477f77b7f7c)
+                {
+                    PdfStamper stamper = new PdfStamper(reader, new FileStream(dest, FileMode.Create));
+
+                    iTextSharp.text.Rectangle pagesize;
+
+                    // Watermark for all PDF Pages
+                    for (int pageNumber = 1; pageNumber <= n; pageNumber++)
+                    {
+                        PdfContentByte under = stamper.GetUnderContent(pageNumber);
+                        iTextSharp.text.Font FONT = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.TIMES_ROMAN, 40);
+
+
+                        pagesize = reader.GetPageSizeWithRotation(pageNumber);
+
+                        Phrase p = new Phrase("Watermark", FONT);
+
+                        PdfContentByte over = stamper.GetOverContent(pageNumber);
+
+                        p = new Phrase("Watermark Sample", FONT);
+
+
+                        over.SaveState();
+                        // set transparency
+                        PdfGState state = new PdfGState();
+                        state.FillOpacity = 0.8f;
+                        over.SetGState(state);
+
+                        over.SetColorFill(BaseColor.BLUE);
+                        ColumnText.ShowTextAligned(over, Element.ALIGN_CENTER,
+                            p, pagesize.Width / 2, pagesize.Height / 2, 0);
+                        over.RestoreState();
+
+                        PdfContentByte under1 = stamper.GetUnderContent(pageNumber);
+                        under1.SetFontAndSize(BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.WINANSI, false), 40);
+                        PdfGState state1 = new PdfGState();
+                        state1.FillOpacity = 0.4f;
+                        under1.SetGState(state1);
+                        under1.SetColorFill(BaseColor.BLUE);
+                        under1.BeginText();
+                        under1.ShowTextAligned(Element.ALIGN_CENTER, "", pagesize.Width / 2, pagesize.Height / 2, 45f);
+                        under1.EndText();
+                    }
+
+                    //close the stamper          
+                    stamper.Close();
+                }
+                // close the reader   
+                reader.Close();
+            }
+            catch(Exception e)
+            { }
+        }
+
+        // This permits to add watermark on images using different types
+        public void AddWatermark(string fs, string watermarkText, string outputFile, int iImageType)
+        {
+            try
+            {
+                System.Drawing.Image image = System.Drawing.Image.FromFile(fs);
+                System.Drawing.Font font = new System.Drawing.Font("Tahoma", 40, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
+
+                System.Drawing.Color color = System.Drawing.Color.FromArgb(100, 69, 39, 239);
+
+                System.Drawing.Point watermarkLocation = new System.Drawing.Point(10, 30);
+                System.Drawing.Point watermarkLocation1 = new System.Drawing.Point(20, image.Height / 2);
+                System.Drawing.SolidBrush semiTransBrush = new System.Drawing.SolidBrush(color);
+
+                System.Drawing.Graphics graphics = null;
+
+                try
+                {
+                    graphics = System.Drawing.Graphics.FromImage(image);
+                }
+                catch
+                {
+                    //store the original image
+                    System.Drawing.Image originalImage = image;
+                    image = new System.Drawing.Bitmap(image.Width, image.Height);
+
+                    //use raster
+                    graphics = System.Drawing.Graphics.FromImage(image);
+
+                    //copy the original image
+                    graphics.DrawImage(originalImage, new System.Drawing.Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, System.Drawing.GraphicsUnit.Pixel);
+
+                    //dispose it
+                    originalImage.Dispose();
+                }
+
+                graphics.DrawString(watermarkText, font, semiTransBrush, watermarkLocation);
+                graphics.DrawString(watermarkText, font, semiTransBrush, watermarkLocation1);
+                graphics.Dispose();
+
+
+                switch (iImageType)
+                {
+                    case 0:
+                        {
+                                         image.Save(outputFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            break;
+                        }
+                    case 1:
+                        {
+
+                            image.Save(outputFile, System.Drawing.Imaging.ImageFormat.Bmp);
+                            break;
+                        }
+                    case 2:
+                        {
+
+                            image.Save(outputFile, System.Drawing.Imaging.ImageFormat.Png);
+                            break;
+                        }
+                    case 3:
+                        {
+                            image.Save(outputFile, System.Drawing.Imaging.ImageFormat.Tiff);
+                            break;
+                        }
+
+                    default:
+                        break;
+                }
+
+
+
+                image.Dispose();
+            }
+            catch
+            {
+
+            }
+        }
+
+
+
+    }
+}
