@@ -12,6 +12,26 @@ namespace TexConverter
 {
     public partial class MainWindow : System.Windows.Forms.Form
     {
+        private readonly bool c44226aa5355eedfb054fb477f77b7f7c = true; // demo version: every output gets the watermark
+        private string c762d28fba8c57c92d0262e0bec5adda4 = Path.GetTempPath(); // folder of the watermarked copy
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            cmbFormat.SelectedIndex = 0; // pdf
+        }
+
+        /// <summary>
+        /// Function shows in the status line the number of the file being converted
+        /// </summary>
+        /// <param name="iFileNumber">file number, counting from 1</param>
+        /// <param name="iUnused">-1</param>
+        private void c2d6d95dd179e51e082e17c7595a92776(int iFileNumber, int iUnused)
+        {
+            lblStatus.Text = "Converting file " + iFileNumber;
+            lblStatus.Refresh();
+        }
+
         /// <summary>
         /// Function converts the selected TeX file into the chosen output format
         /// </summary>
@@ -30,7 +50,7 @@ namespace TexConverter
                 try
                 {
                     int iIndex;
-                    if ((iIndex = strTreePath.LastIndexOf('\\')) != -1)
+                    if ((iIndex = strTreePath.LastIndexOf(Path.DirectorySeparatorChar)) != -1)
                     {
                         strFileName = strTreePath.Substring(iIndex + 1); // selected single or group files name
                     }
@@ -49,13 +69,14 @@ namespace TexConverter
                 {
                     case 0:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.pdf";
 
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
@@ -68,7 +89,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -88,12 +109,13 @@ namespace TexConverter
                         }
                     case 1:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.pdf";
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
@@ -106,7 +128,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -123,7 +145,7 @@ namespace TexConverter
 
                                 Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
 
-                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.doc";
+                                string outputFile = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.doc";
 
                                 pdfDocument.Save(outputFile, saveOptions);
 
@@ -137,12 +159,13 @@ namespace TexConverter
                         }
                     case 2:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.pdf";
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
@@ -155,7 +178,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -172,7 +195,7 @@ namespace TexConverter
 
                                 Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
 
-                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.docx";
+                                string outputFile = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.docx";
 
                                 pdfDocument.Save(outputFile, saveOptions);
 
@@ -186,12 +209,13 @@ namespace TexConverter
                         }
                     case 3:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.pdf";
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
@@ -204,7 +228,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -216,7 +240,7 @@ namespace TexConverter
 
                                 Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
 
-                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.html";
+                                string outputFile = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.xml";
 
                                 pdfDocument.Save(outputFile, Aspose.Pdf.SaveFormat.Excel);
 
@@ -230,12 +254,13 @@ namespace TexConverter
                         }
                     case 4:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.pdf";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.pdf";
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
@@ -248,7 +273,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.pdf";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -260,7 +285,7 @@ namespace TexConverter
 
                                 Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(strExtractFullPath);
 
-                                string outputFile = folderPath + "\\" + strFileName + "_Extracted_Data.xml";
+                                string outputFile = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.html";
 
                                 pdfDocument.Save(outputFile, Aspose.Pdf.SaveFormat.Html);
 
@@ -274,13 +299,14 @@ namespace TexConverter
                         }
                     case 5:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.jpg";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.jpg";
 
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.JpegSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
@@ -289,7 +315,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.jpg";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.jpg";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 0);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -309,13 +335,14 @@ namespace TexConverter
                         }
                     case 6:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.bmp";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.bmp";
 
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.BmpSaveOptions();
@@ -325,7 +352,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.bmp";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.bmp";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 1);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -344,13 +371,14 @@ namespace TexConverter
                         }
                     case 7:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.png";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.png";
 
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.PngSaveOptions();
@@ -360,7 +388,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.png";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.png";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 2);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -379,13 +407,14 @@ namespace TexConverter
                         }
                     case 8:
                         {
-                            string strExtractFullPath = folderPath + "\\" + strFileName + "_Extracted_Data.tiff";
+                            string strExtractFullPath = folderPath + Path.DirectorySeparatorChar + strFileName + "_Extracted_Data.tiff";
 
                             try
                             {
                                 Aspose.TeX.TeXJobResult res;
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
+                                texOptions.JobName = strFileName + "_Extracted_Data";
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.TiffSaveOptions();
@@ -395,7 +424,7 @@ namespace TexConverter
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
                                     string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
-                                    strOutPutFile = strOutPutFile + "\\_Watermark" + "_Extracted_Data.tiff";
+                                    strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.tiff";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 3);
                                     if (System.IO.File.Exists(strOutPutFile))
@@ -446,7 +475,7 @@ namespace TexConverter
                     for (int pageNumber = 1; pageNumber <= n; pageNumber++)
                     {
                         PdfContentByte under = stamper.GetUnderContent(pageNumber);
-                        iTextSharp.text.Font FONT = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.TIMES_ROMAN, 40);
+                        iTextSharp.text.Font FONT = new iTextSharp.text.Font(iTextSharp.text.Font.TIMES_ROMAN, 40);
 
 
                         pagesize = reader.GetPageSizeWithRotation(pageNumber);
@@ -464,7 +493,7 @@ namespace TexConverter
                         state.FillOpacity = 0.8f;
                         over.SetGState(state);
 
-                        over.SetColorFill(BaseColor.BLUE);
+                        over.SetColorFill(BaseColor.Blue);
                         ColumnText.ShowTextAligned(over, Element.ALIGN_CENTER,
                             p, pagesize.Width / 2, pagesize.Height / 2, 0);
                         over.RestoreState();
@@ -474,7 +503,7 @@ namespace TexConverter
                         PdfGState state1 = new PdfGState();
                         state1.FillOpacity = 0.4f;
                         under1.SetGState(state1);
-                        under1.SetColorFill(BaseColor.BLUE);
+                        under1.SetColorFill(BaseColor.Blue);
                         under1.BeginText();
                         under1.ShowTextAligned(Element.ALIGN_CENTER, "", pagesize.Width / 2, pagesize.Height / 2, 45f);
                         under1.EndText();
@@ -570,6 +599,49 @@ namespace TexConverter
             }
         }
 
+        private void btnAddFiles_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                openFileDialog.Multiselect = true;
+                openFileDialog.Filter = "TeX files (*.tex;*.ltx)|*.tex;*.ltx";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    lstFiles.Items.AddRange(openFileDialog.FileNames);
+                }
+            }
+        }
+
+        private void btnBrowse_Click(object sender, EventArgs e)
+        {
+            using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
+            {
+                if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+                {
+                    txtFolder.Text = folderBrowserDialog.SelectedPath;
+                }
+            }
+        }
+
+        private void btnConvert_Click(object sender, EventArgs e)
+        {
+            if (lstFiles.Items.Count == 0)
+            {
+                lblStatus.Text = "No file to convert";
+                return;
+            }
+            if (txtFolder.Text == string.Empty)
+            {
+                lblStatus.Text = "No destination folder";
+                return;
+            }
+
+            for (int i = 0; i < lstFiles.Items.Count; i++)
+            {
+                ReadFolderStructure(i, cmbFormat.SelectedIndex, txtFolder.Text, lstFiles.Items[i].ToString());
+            }
+            lblStatus.Text = "Conversion done";
+        }
 
 
     }
