@@ -39,7 +39,8 @@ namespace TexConverter
         /// <param name="iSavingType">iSavingType</param>
         /// <param name="folderPath">folder path</param>
         /// <param name="strTreePath">tree path</param>
-        public void ReadFolderStructure(int num, int iSavingType, string folderPath, string strTreePath) // iSavingType 0 means pdf, 1 means doc, 2 means docx, 3 means excel, 4 means html, 5 means jpeg, 6 means bmp, 7 means png, 8 means tiff
+        /// <returns>true when the file is converted</returns>
+        public bool ReadFolderStructure(int num, int iSavingType, string folderPath, string strTreePath) // iSavingType 0 means pdf, 1 means doc, 2 means docx, 3 means excel, 4 means html, 5 means jpeg, 6 means bmp, 7 means png, 8 means tiff
         {
 
             try
@@ -80,7 +81,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
-                                if (!System.IO.File.Exists(strExtractFullPath))
+                                if (res != Aspose.TeX.TeXJobResult.Success || !System.IO.File.Exists(strExtractFullPath))
                                 {
                                     Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
                                     // Save the file to disk
@@ -102,6 +103,7 @@ namespace TexConverter
                             }
                             catch
                             {
+                                return false;
                             }
 
                                                                
@@ -119,7 +121,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
-                                if (!System.IO.File.Exists(strExtractFullPath))
+                                if (res != Aspose.TeX.TeXJobResult.Success || !System.IO.File.Exists(strExtractFullPath))
                                 {
                                     Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
                                     // Save the file to disk
@@ -153,6 +155,8 @@ namespace TexConverter
                             }
                             catch
                             {
+                                System.IO.File.Delete(strExtractFullPath); // the intermediate pdf
+                                return false;
                             }
 
                             break;
@@ -169,7 +173,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
-                                if (!System.IO.File.Exists(strExtractFullPath))
+                                if (res != Aspose.TeX.TeXJobResult.Success || !System.IO.File.Exists(strExtractFullPath))
                                 {
                                     Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
                                     // Save the file to disk
@@ -203,6 +207,8 @@ namespace TexConverter
                             }
                             catch
                             {
+                                System.IO.File.Delete(strExtractFullPath); // the intermediate pdf
+                                return false;
                             }
 
                             break;
@@ -219,7 +225,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
-                                if (!System.IO.File.Exists(strExtractFullPath))
+                                if (res != Aspose.TeX.TeXJobResult.Success || !System.IO.File.Exists(strExtractFullPath))
                                 {
                                     Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
                                     // Save the file to disk
@@ -248,6 +254,8 @@ namespace TexConverter
                             }
                             catch
                             {
+                                System.IO.File.Delete(strExtractFullPath); // the intermediate pdf
+                                return false;
                             }
 
                             break;
@@ -264,7 +272,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Pdf.PdfSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Pdf.PdfDevice(),
                                     texOptions).Run();
-                                if (!System.IO.File.Exists(strExtractFullPath))
+                                if (res != Aspose.TeX.TeXJobResult.Success || !System.IO.File.Exists(strExtractFullPath))
                                 {
                                     Aspose.Pdf.Document doc = new Aspose.Pdf.Document(strTreePath, new Aspose.Pdf.TeXLoadOptions());
                                     // Save the file to disk
@@ -293,6 +301,8 @@ namespace TexConverter
                             }
                             catch
                             {
+                                System.IO.File.Delete(strExtractFullPath); // the intermediate pdf
+                                return false;
                             }
 
                             break;
@@ -311,6 +321,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.JpegSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
                                     texOptions).Run();
+                                if (res != Aspose.TeX.TeXJobResult.Success) return false;
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
@@ -328,6 +339,7 @@ namespace TexConverter
                             }
                             catch
                             {
+                                return false;
                             }
 
 
@@ -348,6 +360,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.BmpSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
                                     texOptions).Run();
+                                if (res != Aspose.TeX.TeXJobResult.Success) return false;
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
@@ -365,6 +378,7 @@ namespace TexConverter
                             }
                             catch
                             {
+                                return false;
                             }
 
                             break;
@@ -384,6 +398,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.PngSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
                                     texOptions).Run();
+                                if (res != Aspose.TeX.TeXJobResult.Success) return false;
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
@@ -401,6 +416,7 @@ namespace TexConverter
                             }
                             catch
                             {
+                                return false;
                             }
 
                             break;
@@ -420,6 +436,7 @@ namespace TexConverter
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.TiffSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
                                     texOptions).Run();
+                                if (res != Aspose.TeX.TeXJobResult.Success) return false;
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
@@ -436,6 +453,7 @@ namespace TexConverter
                             }
                             catch
                             {
+                                return false;
                             }
                             break;
                         }
@@ -446,10 +464,11 @@ namespace TexConverter
              }
             catch (System.Exception e) //exceptions.
             {
-              
+                return false;
             }
             catch
-            { }
+            { return false; }
+            return true;
 
         }
         //End of ReadFolderStructure function
@@ -636,11 +655,12 @@ namespace TexConverter
                 return;
             }
 
+            int iFailed = 0;
             for (int i = 0; i < lstFiles.Items.Count; i++)
             {
-                ReadFolderStructure(i, cmbFormat.SelectedIndex, txtFolder.Text, lstFiles.Items[i].ToString());
+                if (!ReadFolderStructure(i, cmbFormat.SelectedIndex, txtFolder.Text, lstFiles.Items[i].ToString())) iFailed++;
             }
-            lblStatus.Text = "Conversion done";
+            lblStatus.Text = iFailed == 0 ? "Conversion done" : "Conversion failed for " + iFailed + " of " + lstFiles.Items.Count + " files";
         }
 
 

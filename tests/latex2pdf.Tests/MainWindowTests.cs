@@ -28,6 +28,22 @@ namespace TexConverter.Tests
         }
 
         [Fact]
+        public void ConvertSaysHowManyFilesFailed()
+        {
+            using (TestFolder folder = new TestFolder())
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                Find<ListBox>(window, "lstFiles").Items.AddRange(new object[] { folder.WriteTeX("first"), folder.WriteTeX("broken", TestFolder.Broken) });
+                Find<TextBox>(window, "txtFolder").Text = folder.Output;
+                Find<Button>(window, "btnConvert").PerformClick();
+
+                Assert.Equal(new[] { "first_Extracted_Data.pdf" }, folder.OutputFiles());
+                Assert.Equal("Conversion failed for 1 of 2 files", Find<Label>(window, "lblStatus").Text);
+            }
+        }
+
+        [Fact]
         public void ConvertWithoutFileOrFolderConvertsNothingAndSaysSo()
         {
             using (TestFolder folder = new TestFolder())

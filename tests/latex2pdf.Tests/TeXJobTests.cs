@@ -46,16 +46,30 @@ namespace TexConverter.Tests
             }
         }
 
-        [Fact]
-        public void LaTeXErrorMakesNoOutput()
+        /// <summary>0 fails in the PDF case's fallback, 1 in the DOC case after it, 5 at the image case's job result.</summary>
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(5)]
+        public void LaTeXErrorMakesNoOutputAndIsAFailure(int iSavingType)
         {
             using (TestFolder folder = new TestFolder())
             using (MainWindow window = new MainWindow())
             {
-                string broken = folder.WriteTeX("broken", "\\documentclass{article}\n\\begin{document}\n\\undefinedcommand\n\\end{document}\n");
-                window.ReadFolderStructure(0, 0, folder.Output, broken);
+                Assert.False(window.ReadFolderStructure(0, iSavingType, folder.Output, folder.WriteTeX("broken", TestFolder.Broken)));
 
                 Assert.Empty(folder.OutputFiles());
+            }
+        }
+
+        [Fact]
+        public void LaTeXErrorIsAFailureWhenAnEarlierPdfIsThere()
+        {
+            using (TestFolder folder = new TestFolder())
+            using (MainWindow window = new MainWindow())
+            {
+                Assert.True(window.ReadFolderStructure(0, 0, folder.Output, folder.WriteTeX("paper")));
+                Assert.False(window.ReadFolderStructure(0, 0, folder.Output, folder.WriteTeX("paper", TestFolder.Broken)));
             }
         }
 

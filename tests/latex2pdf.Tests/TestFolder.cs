@@ -12,6 +12,7 @@ namespace TexConverter.Tests
     public sealed class TestFolder : IDisposable
     {
         public const string Document = "\\documentclass{article}\n\\begin{document}\nQuokka\n\\end{document}\n";
+        public const string Broken = "\\documentclass{article}\n\\begin{document}\n\\undefinedcommand\n\\end{document}\n";
 
         private readonly string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 
