@@ -13,7 +13,7 @@ namespace TexConverter
     public partial class MainWindow : System.Windows.Forms.Form
     {
         private readonly bool c44226aa5355eedfb054fb477f77b7f7c = true; // demo version: every output gets the watermark
-        private string c762d28fba8c57c92d0262e0bec5adda4 = Path.GetTempPath(); // folder of the watermarked copy
+        private string strWatermarkFolder = Path.GetTempPath(); // folder of the watermarked copy
 
         public MainWindow()
         {
@@ -26,7 +26,7 @@ namespace TexConverter
         /// </summary>
         /// <param name="iFileNumber">file number, counting from 1</param>
         /// <param name="iUnused">-1</param>
-        private void c2d6d95dd179e51e082e17c7595a92776(int iFileNumber, int iUnused)
+        private void ShowFileNumber(int iFileNumber, int iUnused)
         {
             lblStatus.Text = "Converting file " + iFileNumber;
             lblStatus.Refresh();
@@ -45,7 +45,7 @@ namespace TexConverter
 
             try
             {
-                c2d6d95dd179e51e082e17c7595a92776(num + 1, -1);
+                ShowFileNumber(num + 1, -1);
 
                 string strFileName = string.Empty; // selected single or group files name
                 try
@@ -89,7 +89,7 @@ namespace TexConverter
                                 }
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
@@ -129,7 +129,7 @@ namespace TexConverter
                                 }
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
@@ -181,7 +181,7 @@ namespace TexConverter
                                 }
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
@@ -233,7 +233,7 @@ namespace TexConverter
                                 }
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
@@ -280,7 +280,7 @@ namespace TexConverter
                                 }
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.pdf";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     manipulatePdf(strExtractFullPath, strOutPutFile);
@@ -325,7 +325,7 @@ namespace TexConverter
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.jpg";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 0);
@@ -364,7 +364,7 @@ namespace TexConverter
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.bmp";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 1);
@@ -402,7 +402,7 @@ namespace TexConverter
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.png";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 2);
@@ -440,7 +440,7 @@ namespace TexConverter
 
                                 if (System.IO.File.Exists(strExtractFullPath) && c44226aa5355eedfb054fb477f77b7f7c)
                                 {
-                                    string strOutPutFile = c762d28fba8c57c92d0262e0bec5adda4;
+                                    string strOutPutFile = strWatermarkFolder;
                                     strOutPutFile = strOutPutFile + Path.DirectorySeparatorChar + "_Watermark" + "_Extracted_Data.tiff";
                                     if (System.IO.File.Exists(strOutPutFile)) System.IO.File.Delete(strOutPutFile);
                                     AddWatermark(strExtractFullPath, "Watermark Sample", strOutPutFile, 3);
