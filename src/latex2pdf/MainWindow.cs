@@ -355,7 +355,6 @@ namespace TexConverter
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
                                 texOptions.JobName = strFileName + "_Extracted_Data";
-                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.BmpSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
@@ -393,7 +392,6 @@ namespace TexConverter
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
                                 texOptions.JobName = strFileName + "_Extracted_Data";
-                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.PngSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
@@ -431,7 +429,6 @@ namespace TexConverter
                                 TeXOptions texOptions = TeXOptions.ConsoleAppOptions(TeXConfig.ObjectLaTeX);
                                 texOptions.OutputWorkingDirectory = new Aspose.TeX.IO.OutputFileSystemDirectory(folderPath);
                                 texOptions.JobName = strFileName + "_Extracted_Data";
-                                texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal();
                                 texOptions.TerminalOut = new Aspose.TeX.IO.OutputMemoryTerminal(); // to convert without showing messages on the console line
                                 texOptions.SaveOptions = new Aspose.TeX.Presentation.Image.TiffSaveOptions();
                                 res = new TeXJob(strTreePath, new Aspose.TeX.Presentation.Image.ImageDevice(true),
