@@ -496,11 +496,9 @@ namespace TexConverter
 
                         pagesize = reader.GetPageSizeWithRotation(pageNumber);
 
-                        Phrase p = new Phrase("Watermark", FONT);
-
                         PdfContentByte over = stamper.GetOverContent(pageNumber);
 
-                        p = new Phrase("Watermark Sample", FONT);
+                        Phrase p = new Phrase("Watermark Sample", FONT);
 
 
                         over.SaveState();
